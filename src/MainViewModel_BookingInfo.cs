@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Threading;
 using com.dalterix.V2.Utility;
 using com.dalterix.V2.Member;
+using BookingServiceMethod = com.dalterix.V2.Utility.BookingServiceMethod;
 
 namespace com.dalterix.V2
 {

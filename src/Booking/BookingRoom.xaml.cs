@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using com.dalterix.V2.Member;
 using System.Linq;
+using BookingServiceMethod = com.dalterix.V2.Utility.BookingServiceMethod;
 
 namespace com.dalterix.V2.Booking
 {

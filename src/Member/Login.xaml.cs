@@ -62,6 +62,10 @@ namespace com.dalterix.V2.Member
         /// 用於查詢歌曲頁面
         /// </summary>
         private string _SongCaller = string.Empty;
+        /// <summary>
+        /// 登入後返回上一頁
+        /// </summary>
+        private bool _GoBack = false;
 
         #endregion
 
@@ -88,6 +92,11 @@ namespace com.dalterix.V2.Member
             base.OnNavigatedTo(e);
             try
             {
+                // Booking pages and MainPage's store list ask for login with "target" alone; after
+                // login the user goes back to the page that asked.
+                _GoBack = this.NavigationContext.QueryString.ContainsKey("target");
+                if (_GoBack)
+                    return;
                 // "source" and "returnIndex" are required: if either is missing, the indexer
                 // throws, the outer catch shows the error box, and none of the optional keys below
                 // are read.
@@ -190,6 +199,11 @@ namespace com.dalterix.V2.Member
                     // Settings are saved before navigating so the target page already sees the
                     // user as logged in.
                     user.SaveToSettings(user);
+                    if (_GoBack)
+                    {
+                        this.NavigationService.GoBack();
+                        return;
+                    }
                     // Order matters because matching is by Contains: these checks run before
                     // "Songs.xaml", which is also a substring of "SearchSongResult.xaml". For
                     // Stores and BookingRoom the source is expected to already hold a query

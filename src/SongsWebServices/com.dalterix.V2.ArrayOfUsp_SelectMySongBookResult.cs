@@ -1,0 +1,11 @@
+namespace com.dalterix.V2.SongsWebServices {
+    using System.Runtime.Serialization;
+    using System.Diagnostics;
+    
+    
+    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="ArrayOfUsp_SelectMySongBookResult", Namespace="http://tempuri.org/", ItemName="usp_SelectMySongBookResult")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class ArrayOfUsp_SelectMySongBookResult : System.Collections.ObjectModel.ObservableCollection<usp_SelectMySongBookResult> {
+    }
+}
