@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using PhoneHost;
 using Xunit;
 
@@ -21,6 +22,7 @@ namespace Tests
         /// <summary>Launches the app; position is the phone's "latitude,longitude", or none.</summary>
         protected string Launch(string position = null)
         {
+            if (_phone != null) _phone.Quit();
             Environment.SetEnvironmentVariable("KTV_POSITION", position);
             _phone = Host.Start(AppDomain.CurrentDomain.BaseDirectory);
             return _phone.StartOutput;
@@ -41,6 +43,16 @@ namespace Tests
             Run("type txtUser " + user);
             Run("type txtPassword " + password);
             return Run("tap imgbtnLogin");
+        }
+
+        /// <summary>The lines that the screen shows under the named element (a list's rows).</summary>
+        protected static string Under(string screen, string name)
+        {
+            var lines = screen.Split('\n');
+            int at = Array.FindIndex(lines, l => l.TrimStart().StartsWith(name + " ") || l.TrimStart().StartsWith(name + ":"));
+            if (at < 0) return null;
+            int indent = lines[at].Length - lines[at].TrimStart().Length;
+            return string.Join("\n", lines.Skip(at + 1).TakeWhile(l => l.Length - l.TrimStart().Length > indent));
         }
 
         public void Dispose()
