@@ -35,6 +35,30 @@ namespace Tests
             return _phone.Run(command, answers);
         }
 
+        /// <summary>
+        /// Runs a command whose screen fills in from the services' replies, and shows the screen again
+        /// until it holds what is awaited (at most about ten seconds).
+        /// </summary>
+        protected string RunUntil(string command, Func<string, bool> done)
+        {
+            string screen = Run(command);
+            for (int i = 0; i < 20 && !done(screen); i++)
+                screen = Run("show");
+            return screen;
+        }
+
+        /// <summary>The services' state once it holds the awaited text (at most about ten seconds).</summary>
+        protected string StateWith(string awaited)
+        {
+            string state = Services.State();
+            for (int i = 0; i < 50 && !state.Contains(awaited); i++)
+            {
+                System.Threading.Thread.Sleep(200);
+                state = Services.State();
+            }
+            return state;
+        }
+
         /// <summary>Logs in from MainPage's booking item and returns the screen after it.</summary>
         protected string LogIn(string user, string password)
         {

@@ -28,7 +28,7 @@ namespace Tests
             Launch();
             Run("tap lstBillboard 3");
             Run("type txtSong 小");
-            string songs = Under(Run("tap imgbtnSearch"), "lsSerachSong");
+            string songs = Under(RunUntil("tap imgbtnSearch", s => s.Contains("小幸運")), "lsSerachSong");
 
             Assert.Contains("小幸運 | 田馥甄", songs);
             Assert.Contains("小さな恋のうた", songs);

@@ -50,6 +50,8 @@ namespace Tests
                 catch (SocketException) when (i < 300) { Thread.Sleep(100); }
             }
             Environment.SetEnvironmentVariable("http_proxy", Proxy);
+            // This process read http_proxy once, when an earlier fixture's services ran.
+            WebRequest.DefaultWebProxy = new WebProxy(Proxy);
         }
 
         /// <summary>

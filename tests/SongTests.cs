@@ -13,7 +13,7 @@ namespace Tests
         public void AChartShowsEachLanguageInItsPivotAndDropsTheOfflineKinds()
         {
             Launch();
-            string screen = Run("tap lstBillboard 2");
+            string screen = RunUntil("tap lstBillboard 2", s => s.Contains("家後") && !s.Contains("pviType4"));
 
             Assert.Contains("pvtSongs [Pivot]: 點播排行榜", screen);
             Assert.Contains("家後 | 江蕙", Under(screen, "ls2"));
@@ -26,16 +26,16 @@ namespace Tests
         public void AGuestAddingASongLogsInBackToTheSameChartAndAMemberAddsIt()
         {
             Launch();
-            Run("tap lstBillboard 1");
+            RunUntil("tap lstBillboard 1", s => s.Contains("小幸運"));
             Assert.Contains("== /Member/Login.xaml", Run("tap ls1 0 imgInsert", "ok"));
             Run("type txtUser B223456789");
             Run("type txtPassword song5678");
-            string screen = Run("tap imgbtnLogin");
+            string screen = RunUntil("tap imgbtnLogin", s => s.Contains("富士山下"));
             Assert.Contains("== /Song/Songs.xaml?source=Billboard", screen);
             Assert.Contains("pvtSongs [Pivot]: 新歌排行榜", screen);
 
             Assert.Contains("加入成功", Run("tap ls3 0 imgInsert"));
-            Assert.Contains("\"B223456789\": [\n      \"30002\"", Services.State());
+            Assert.Contains("\"B223456789\": [\n      \"30002\"", StateWith("30002"));
         }
 
         [Fact]
@@ -45,7 +45,7 @@ namespace Tests
             string screen = Run("tap lstBillboard 3");
             Assert.Contains("[0] 不限", Under(screen, "lstSongWordCount"));
             Run("select lstSongWordCount 2");
-            string songs = Under(Run("tap imgbtnSearch"), "lsSerachSong");
+            string songs = Under(RunUntil("tap imgbtnSearch", s => s.Contains("演員")), "lsSerachSong");
 
             Assert.Contains("演員", songs);
             Assert.Contains("家後", songs);
@@ -57,12 +57,13 @@ namespace Tests
         public void TheSongBookAsksAGuestToLogInAndLetsTheMemberDeleteASong()
         {
             Launch();
-            Run("tap lstBillboard 0");
+            RunUntil("tap lstBillboard 0", s => s.Contains("告白氣球"));
             Run("tap ls1 0 imgInsert", "ok");
             Run("type txtUser A123456789");
             Run("type txtPassword ktv1234");
-            Run("tap imgbtnLogin");
+            RunUntil("tap imgbtnLogin", s => s.Contains("告白氣球"));
             Run("tap ls1 1 imgInsert");
+            StateWith("10002");
 
             Launch();
             Assert.Contains("== /Member/Login.xaml?source=/Song/MySongBook.xaml", Run("tap lstBillboard 4"));
@@ -99,7 +100,7 @@ namespace Tests
             Run("type txtKey ABC123");
             Run("enter txtKey");
 
-            Run("tap lstMobileBillboard 0");
+            RunUntil("tap lstMobileBillboard 0", s => s.Contains("小幸運"));
             Assert.Contains("曲號：10001  點播成功", Run("tap ls1 0 imgInsert"));
             Run("back");
             Run("tap lstMobileBillboard 4");
@@ -108,10 +109,10 @@ namespace Tests
             Run("back");
             Run("tap lstMobileBillboard 3");
             Run("type txtSinger 江蕙");
-            Run("tap imgbtnSearch");
+            RunUntil("tap imgbtnSearch", s => s.Contains("家後"));
             Assert.Contains("曲號：20002  點播成功", Run("tap lsSerachSong 0 imgInsert"));
 
-            Assert.Contains("\"0301/B0001\": [\n      \"10001\",\n      \"40002\",\n      \"20002\"", Services.State());
+            Assert.Contains("\"0301/B0001\": [\n      \"10001\",\n      \"40002\",\n      \"20002\"", StateWith("20002"));
         }
     }
 }

@@ -10,6 +10,7 @@ using System.IO.IsolatedStorage;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.ServiceModel;
 using System.Text;
 using System.Threading;
 using System.Windows;
@@ -120,6 +121,11 @@ namespace PhoneHost
             Platform.Answer = Answer;
             WebRequest.DefaultWebProxy = new WatchedProxy(WebRequest.DefaultWebProxy);
             ServicePointManager.DefaultConnectionLimit = 1000;
+            // Mono's WCF client blocks a pool thread per call; with few threads a call would wait queued (unseen by
+            // the idle check) until the pool grows.
+            ThreadPool.GetMinThreads(out int workers, out int io);
+            ThreadPool.SetMinThreads(Math.Max(workers, 32), Math.Max(io, 32));
+            WarmUpWcf();
             AppDomain.CurrentDomain.UnhandledException += (s, e) => { Platform.ReplyArrived(); Print("[error] " + Platform.Describe((Exception)e.ExceptionObject)); };
             new Thread(Loop) { IsBackground = true, Name = "UI" }.Start();
             return OnUi(() =>
@@ -195,24 +201,51 @@ namespace PhoneHost
         }
 
         /// <summary>
-        /// Runs queued UI work until the app is idle: nothing queued for a quiet period (KTV_IDLE_MS, 400 ms) and no
-        /// web request waiting for its response (given up KTV_REPLY_MS, 5000 ms, after the last request started), and no
-        /// more pool threads at work than before the command (a WCF call is set up on one before its request starts);
+        /// Runs queued UI work until the app is idle: nothing queued for a quiet period (KTV_IDLE_MS, 400 ms) in which
+        /// the process also stayed nearly still (under a fifth of a core: a cold WCF call spends a second setting up on
+        /// a pool thread before its request starts), no web request waiting for its response (given up KTV_REPLY_MS,
+        /// 5000 ms, after the last request started), and no more pool threads at work than before the command;
         /// at most KTV_IDLE_MAX_MS (30000 ms).
         /// </summary>
         void RunUntilIdle(int busyBefore)
         {
             int quiet = Setting("KTV_IDLE_MS", 400), reply = Setting("KTV_REPLY_MS", 5000), cap = Setting("KTV_IDLE_MAX_MS", 30000);
             var dispatcher = Deployment.Current.Dispatcher;
+            var process = Process.GetCurrentProcess();
             var clock = Stopwatch.StartNew();
             long last = 0;
+            TimeSpan cpu = process.TotalProcessorTime;
             while (true)
             {
-                if (dispatcher.RunOne(20)) { last = clock.ElapsedMilliseconds; continue; }
+                if (dispatcher.RunOne(20)) { last = clock.ElapsedMilliseconds; process.Refresh(); cpu = process.TotalProcessorTime; continue; }
                 bool waiting = Platform.pending > 0 && Environment.TickCount - Platform.lastRequest < reply || BusyWorkers() > busyBefore;
-                if (!waiting && clock.ElapsedMilliseconds - last >= quiet) { Platform.pending = 0; return; }
+                if (!waiting && clock.ElapsedMilliseconds - last >= quiet)
+                {
+                    process.Refresh();
+                    var used = process.TotalProcessorTime - cpu;
+                    cpu += used;
+                    if (used.TotalMilliseconds < (clock.ElapsedMilliseconds - last) / 5) { Platform.pending = 0; return; }
+                    last = clock.ElapsedMilliseconds;
+                }
                 if (clock.ElapsedMilliseconds >= cap) { Print("[host] still busy after " + cap + " ms"); return; }
             }
+        }
+
+        [ServiceContract] interface IWarmUp { [OperationContract] void Nothing(); }
+
+        /// <summary>
+        /// Opens and drops one channel of a contract of the host's own, so the WCF client code is ready before the
+        /// app's first calls: Mono's client channel lets a second call start while the first is still opening the
+        /// channel, and that call fails ("not at created state but at Opening state"); a cold first open makes this
+        /// likely, a warm one all but never.
+        /// </summary>
+        static void WarmUpWcf()
+        {
+            var factory = new ChannelFactory<IWarmUp>(new BasicHttpBinding(), "http://127.0.0.1:9/");
+            var channel = (ICommunicationObject)factory.CreateChannel();
+            channel.Open();
+            channel.Abort();
+            factory.Abort();
         }
 
         /// <summary>Pool threads at work: a web call being set up or its reply being read.</summary>
