@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Tests
@@ -33,6 +34,15 @@ namespace Tests
             Assert.Contains("小幸運 | 田馥甄", songs);
             Assert.Contains("小さな恋のうた", songs);
             Assert.Equal(2, songs.Split('\n').Length);
+        }
+
+        [Fact]
+        public void ACallThatCannotReachTheServicesIsReported()
+        {
+            string proxy = Environment.GetEnvironmentVariable("http_proxy");
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+            try { Assert.Contains("[message] 抱歉，應用程式發生錯誤，請重試", Launch()); }
+            finally { Environment.SetEnvironmentVariable("http_proxy", proxy); }
         }
     }
 }

@@ -98,9 +98,9 @@ namespace com.dalterix.V2.Utility
 
                 spAuthReq.BeginGetResponse(new AsyncCallback(ResponseCallback), spAuthReq);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                throw new Exception(e.Message, e.InnerException);
+                Deployment.Current.Dispatcher.BeginInvoke(() => MessageBox.Show("抱歉，應用程式發生錯誤，請重試"));
             }
         }
         
@@ -119,7 +119,10 @@ namespace com.dalterix.V2.Utility
                     _Service._RequestState.ServiceResult = XDocument.Parse(strResult);
                 }
             }
-            catch { }
+            catch
+            {
+                Deployment.Current.Dispatcher.BeginInvoke(() => MessageBox.Show("抱歉，應用程式發生錯誤，請重試"));
+            }
         }
     }
 }
