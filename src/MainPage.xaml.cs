@@ -646,8 +646,9 @@ namespace com.dalterix.V2
                 }
                 else
                 {
-                    // Going back is done here by hand and the key press is not cancelled.
+                    // Going back is done here by hand, so the key press is cancelled.
                     this.NavigationService.GoBack();
+                    e.Cancel = true;
                 }
             }
             catch{}

@@ -2,6 +2,7 @@ namespace com.dalterix.V2 {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using System.Globalization;
     using com.dalterix.V2.Utility;
     
     
@@ -95,8 +96,8 @@ namespace com.dalterix.V2 {
                 // PM" becomes "2012-03-05 20:07". The seconds are dropped, so two inputs that
                 // differ only in seconds store the same text and raise no change. A null or
                 // unparseable value makes DateTime.Parse throw before the field is touched, and
-                // the parse uses the phone's current culture.
-                value = DateTime.Parse(value).ToString("yyyy-MM-dd HH:mm");
+                // the parse reads the server's text in the invariant culture, whatever the phone's.
+                value = DateTime.Parse(value, CultureInfo.InvariantCulture).ToString("yyyy-MM-dd HH:mm");
                 if (value != this._OrderDateTime) {
                     this._OrderDateTime = value;
                     this.NotifyPropertyChanged("OrderDateTime");

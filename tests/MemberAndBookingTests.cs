@@ -26,6 +26,9 @@ namespace Tests
             Assert.Contains("selected 2", screen);
             Assert.Contains("台北忠孝店", Under(screen, "lstBookingNow"));
             Assert.Contains("王小明", Phone.Setting("UserInfoSettings"));
+
+            Assert.Contains("== /Member/Login.xaml", Run("back"));
+            Assert.DoesNotContain("[closed]", Run("back"));
         }
 
         [Fact]
@@ -68,6 +71,10 @@ namespace Tests
             Assert.Contains("\"phone\": \"0911222333\"", Services.State());
 
             Assert.Contains("[tile 0] pinned /Booking/BookingFinished.xaml?DefaultTitle=BookingInfo_", Run("menu 釘選"));
+
+            Assert.Contains("== /Booking/BookingCustomer.xaml", Run("back"));
+            Assert.Contains("== /Booking/BookingRoom.xaml", Run("back"));
+            Assert.Contains("== /MainPage.xaml?returnIndex=2", Run("back"));
         }
 
         [Fact]
@@ -121,6 +128,7 @@ namespace Tests
             Assert.Contains(checkNo, Under(Run("tap lstBookings 0", "cancel"), "lstBookings"));
             Assert.Equal("", Under(Run("tap lstBookings 0", "ok"), "lstBookings"));
             Assert.Contains("\"cancelled\": true", Services.State());
+            Assert.Contains("== /Booking/BookingFinished.xaml", Run("back"));
         }
     }
 }

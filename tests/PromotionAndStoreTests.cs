@@ -31,6 +31,7 @@ namespace Tests
             string screen = Run("tap lstVIP 1");
             Assert.Contains("== /Promotion/PromoPage.xaml?target=http://www.ktv-promo.example/promo/5.html", screen);
             Assert.Contains("<frame src=http://www.ktv-promo.example/promo/5.html />", screen);
+            Assert.DoesNotContain("[closed]", Run("back"));
         }
 
         [Fact]

@@ -222,6 +222,7 @@ namespace com.dalterix.V2.Booking
                     #endregion
                 }
                 this.NavigationService.GoBack();
+                e.Cancel = true;
             }
             catch
             {

@@ -150,9 +150,9 @@ namespace com.dalterix.V2.Booking
                 else if (e.PropertyName == "BookingOrderModify")
                 {
                     _BookingOrderModify = _BookingServiceMobileOrderModify.BookingOrderModify;
-                    if (string.Compare(_BookingSpecialActivityInfo[_BookingInfoColumn.Error], "0") != 0)
+                    if (string.Compare(_BookingOrderModify[_BookingInfoColumn.Error], "0") != 0)
                     {
-                        MessageBox.Show(_BookingSpecialActivityInfo[_BookingInfoColumn.Message].Replace("<Br>", Environment.NewLine));
+                        MessageBox.Show(_BookingOrderModify[_BookingInfoColumn.Message].Replace("<Br>", Environment.NewLine));
                     }
                     else
                     {
@@ -300,6 +300,7 @@ namespace com.dalterix.V2.Booking
                 {
                     // With a page behind, navigation is done here explicitly.
                     this.NavigationService.GoBack();
+                    e.Cancel = true;
                 }
             }
             catch

@@ -97,6 +97,7 @@ namespace com.dalterix.V2.Booking
                     return;
                 }
                 this.NavigationService.GoBack();
+                e.Cancel = true;
             }
             catch
             {

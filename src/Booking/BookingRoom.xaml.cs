@@ -463,8 +463,9 @@ namespace com.dalterix.V2.Booking
                 }
                 else
                 {
-                    // Back navigation is done by hand here; the event is not canceled.
+                    // Back navigation is done by hand here, so the event is canceled.
                     NavigationService.GoBack();
+                    e.Cancel = true;
                 }
             }
             catch 

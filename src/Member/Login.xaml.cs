@@ -314,9 +314,10 @@ namespace com.dalterix.V2.Member
                         e.Cancel = true;
                     return;
                 }
-                // The back press is not cancelled after GoBack, so the default handling still runs
-                // as well.
+                // The back press is cancelled after GoBack, so the default handling does not go
+                // back again.
                 this.NavigationService.GoBack();
+                e.Cancel = true;
             }
             catch
             {

@@ -101,6 +101,7 @@ namespace com.dalterix.V2.Member
 
             if (null == result  )
             {
+                result = new UserInfo();
                 result.Logined = false;
             }
             else

@@ -63,6 +63,7 @@ namespace com.dalterix.V2.Promotion
                 else
                 {
                     this.NavigationService.GoBack();
+                    e.Cancel = true;
                 }
             }
             catch { }

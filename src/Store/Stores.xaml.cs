@@ -188,6 +188,7 @@ namespace com.dalterix.V2.Store
                 else
                 {
                     NavigationService.GoBack();
+                    e.Cancel = true;
                 }
             }
             catch

@@ -23,7 +23,6 @@ namespace Microsoft.Phone.Controls
         static Dictionary<string, Type> pages;
         readonly Stack<PhoneApplicationPage> back = new Stack<PhoneApplicationPage>();
         bool busy;
-        internal int navigations;
         internal readonly NavigationService Service;
         internal static PhoneApplicationFrame Current;
 
@@ -40,7 +39,6 @@ namespace Microsoft.Phone.Controls
         /// <summary>Opens the page whose XAML lies at the uri's path; while a page is being shown, it waits its turn.</summary>
         public bool Navigate(Uri source)
         {
-            navigations++;
             if (busy || !Deployment.Current.Dispatcher.CheckAccess()) { Deployment.Current.Dispatcher.Post(() => Navigate(source)); return true; }
             busy = true;
             try
@@ -76,7 +74,6 @@ namespace Microsoft.Phone.Controls
 
         public void GoBack()
         {
-            navigations++;
             if (busy || !Deployment.Current.Dispatcher.CheckAccess()) { Deployment.Current.Dispatcher.Post(GoBack); return; }
             if (back.Count == 0) throw new InvalidOperationException("There is no page to go back to.");
             busy = true;
@@ -105,15 +102,14 @@ namespace Microsoft.Phone.Controls
             try { a(); } catch (Exception e) { Platform.Unhandled(e); }
         }
 
-        /// <summary>The Back key: BackKeyPress, then back (or closing the app) unless cancelled or the page navigated itself.</summary>
+        /// <summary>The Back key: BackKeyPress, then back (or closing the app) unless cancelled, as on the phone even when the page went back itself.</summary>
         internal void BackKey()
         {
             var page = Page;
             if (page == null) return;
-            int before = navigations;
             var e = new CancelEventArgs();
             page.RaiseBackKeyPress(e);
-            if (e.Cancel || navigations != before) return;
+            if (e.Cancel) return;
             if (CanGoBack) GoBack();
             else
             {
