@@ -181,9 +181,9 @@ namespace com.dalterix.V2
             }
             else if (e.PropertyName == "ResultSearchSong")
             {
-                // Both search services raise "ResultSearchSong". The no-word-count result wins
-                // whenever it holds at least one song; otherwise the word-count result is shown.
-                if (this._SearchSongNoWordCountService.ResultSearchSong.Count > 0)
+                // Both search services raise "ResultSearchSong". The result of the service that
+                // raised it is shown.
+                if (sender == this._SearchSongNoWordCountService)
                 {
                     this.SearchSongItems = this._SearchSongNoWordCountService.ResultSearchSong;
                 }

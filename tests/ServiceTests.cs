@@ -41,7 +41,13 @@ namespace Tests
         {
             string proxy = Environment.GetEnvironmentVariable("http_proxy");
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
-            try { Assert.Contains("[message] 抱歉，應用程式發生錯誤，請重試", Launch()); }
+            try
+            {
+                Assert.Contains("[message] 抱歉，應用程式發生錯誤，請重試", Launch());
+                Run("tap lstBillboard 3");
+                Run("type txtSong 小");
+                Assert.Contains("[message] 抱歉，應用程式發生錯誤，請重試", RunUntil("tap imgbtnSearch", s => s.Contains("[message]")));
+            }
             finally { Environment.SetEnvironmentVariable("http_proxy", proxy); }
         }
     }

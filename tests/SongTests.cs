@@ -20,6 +20,7 @@ namespace Tests
             Assert.DoesNotContain("江蕙", Under(screen, "ls1"));
             Assert.DoesNotContain("pviType4", screen);
             Assert.Contains("pviType5: 日語", screen);
+            Assert.Contains("涙そうそう | 夏川りみ", Under(screen, "ls5"));
         }
 
         [Fact]

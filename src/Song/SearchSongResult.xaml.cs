@@ -69,6 +69,11 @@ namespace com.dalterix.V2.Song
                 {
                     _Poxy.SearchSongsCompleted += (ss, arg) =>
                         {
+                            if (arg.Error != null)
+                            {
+                                MessageBox.Show("抱歉，應用程式發生錯誤，請重試");
+                                return;
+                            }
                             lsSerachSong.ItemsSource = from c in arg.Result
                                                        select c;
                         };

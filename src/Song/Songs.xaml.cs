@@ -152,6 +152,11 @@ namespace com.dalterix.V2.Song
                 // return visit adds one more and every reply runs all of them.
                 _Poxy.SelectSongKindCompleted += delegate(object ss, SelectSongKindCompletedEventArgs arg)
                 {
+                    if (arg.Error != null)
+                    {
+                        MessageBox.Show("抱歉，應用程式發生錯誤，請重試");
+                        return;
+                    }
                     foreach (var item in arg.Result)
                     {
                         // Each returned SongKindID names a "pviType{id}" item to drop from the
@@ -186,18 +191,24 @@ namespace com.dalterix.V2.Song
                     case "O":
                         _Poxy.SelectTopRadioSongsCompleted += delegate(object ss, SelectTopRadioSongsCompletedEventArgs arg)
                         {
+                            if (arg.Error != null)
+                            {
+                                MessageBox.Show("抱歉，應用程式發生錯誤，請重試");
+                                return;
+                            }
                             for (int i = 0; i < pvtSongs.Items.Count; i++)
                             {
-                                // List "ls{i+1}" gets songs whose LanguType equals i+1; for
-                                // example, pivot index 0 shows LanguType 1 and index 2 shows
-                                // LanguType 3.
-                                ListBox ls = (ListBox)((PivotItem)pvtSongs.Items[i]).FindName(string.Format("ls{0}", i + 1));
+                                // Item "pviType{n}" shows list "ls{n}" with the songs whose
+                                // LanguType equals n, whichever items the song kinds removed
+                                // before this reply.
+                                int languType = int.Parse(((PivotItem)pvtSongs.Items[i]).Name.Replace("pviType", ""));
+                                ListBox ls = (ListBox)((PivotItem)pvtSongs.Items[i]).FindName(string.Format("ls{0}", languType));
                                 if (ls != null)
                                 {
-                                    // Where is lazy and captures i; the filter runs when the
-                                    // ListBox enumerates it, and each loop pass binds its own
-                                    // query.
-                                    ls.ItemsSource = arg.Result.Where(c => c.LanguType == i + 1);
+                                    // Where is lazy; the filter runs when the ListBox
+                                    // enumerates it, and each loop pass binds its own query on
+                                    // its own languType.
+                                    ls.ItemsSource = arg.Result.Where(c => c.LanguType == languType);
                                 }
                             }
                         };
@@ -207,12 +218,18 @@ namespace com.dalterix.V2.Song
                     case "T":
                         _Poxy.SelectTopNewSongsCompleted += delegate(object ss, SelectTopNewSongsCompletedEventArgs arg)
                         {
+                            if (arg.Error != null)
+                            {
+                                MessageBox.Show("抱歉，應用程式發生錯誤，請重試");
+                                return;
+                            }
                             for (int i = 0; i < pvtSongs.Items.Count; i++)
                             {
-                                ListBox ls = (ListBox)((PivotItem)pvtSongs.Items[i]).FindName(string.Format("ls{0}", i + 1));
+                                int languType = int.Parse(((PivotItem)pvtSongs.Items[i]).Name.Replace("pviType", ""));
+                                ListBox ls = (ListBox)((PivotItem)pvtSongs.Items[i]).FindName(string.Format("ls{0}", languType));
                                 if (ls != null)
                                 {
-                                    ls.ItemsSource = arg.Result.Where(c => c.LanguType == i + 1);
+                                    ls.ItemsSource = arg.Result.Where(c => c.LanguType == languType);
                                 }
                             }
                         };
@@ -222,12 +239,18 @@ namespace com.dalterix.V2.Song
                     case "N":
                         _Poxy.SelectNewSongsCompleted += delegate(object ss, SelectNewSongsCompletedEventArgs arg)
                         {
+                            if (arg.Error != null)
+                            {
+                                MessageBox.Show("抱歉，應用程式發生錯誤，請重試");
+                                return;
+                            }
                             for (int i = 0; i < pvtSongs.Items.Count; i++)
                             {
-                                ListBox ls = (ListBox)((PivotItem)pvtSongs.Items[i]).FindName(string.Format("ls{0}", i + 1));
+                                int languType = int.Parse(((PivotItem)pvtSongs.Items[i]).Name.Replace("pviType", ""));
+                                ListBox ls = (ListBox)((PivotItem)pvtSongs.Items[i]).FindName(string.Format("ls{0}", languType));
                                 if (ls != null)
                                 {
-                                    ls.ItemsSource = arg.Result.Where(c => c.LanguType == i + 1);
+                                    ls.ItemsSource = arg.Result.Where(c => c.LanguType == languType);
                                 }
                             }
                         };
@@ -237,12 +260,18 @@ namespace com.dalterix.V2.Song
                     default:
                         _Poxy.SelectNewSongsCompleted += delegate(object ss, SelectNewSongsCompletedEventArgs arg)
                         {
+                            if (arg.Error != null)
+                            {
+                                MessageBox.Show("抱歉，應用程式發生錯誤，請重試");
+                                return;
+                            }
                             for (int i = 0; i < pvtSongs.Items.Count; i++)
                             {
-                                ListBox ls = (ListBox)((PivotItem)pvtSongs.Items[i]).FindName(string.Format("ls{0}", i + 1));
+                                int languType = int.Parse(((PivotItem)pvtSongs.Items[i]).Name.Replace("pviType", ""));
+                                ListBox ls = (ListBox)((PivotItem)pvtSongs.Items[i]).FindName(string.Format("ls{0}", languType));
                                 if (ls != null)
                                 {
-                                    ls.ItemsSource = arg.Result.Where(c => c.LanguType == i + 1);
+                                    ls.ItemsSource = arg.Result.Where(c => c.LanguType == languType);
                                 }
                             }
                         };
