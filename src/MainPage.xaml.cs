@@ -481,9 +481,9 @@ namespace com.dalterix.V2
                     return;
 
                 string targetPage    = (lstVIP.SelectedItem as ItemViewModel_Promo).ContentUrl;
-                // ContentUrl is appended as it stands. PromoPage reads it back from the target
+                // ContentUrl is escaped as one value. PromoPage reads it back from the target
                 // parameter.
-                this.NavigationService.Navigate(new Uri("/Promotion/PromoPage.xaml?target=" + targetPage, UriKind.Relative));
+                this.NavigationService.Navigate(new Uri("/Promotion/PromoPage.xaml?target=" + Uri.EscapeDataString(targetPage), UriKind.Relative));
             }
             catch (Exception ex)
             {

@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Tests
@@ -75,6 +76,22 @@ namespace Tests
             Assert.Contains("== /Booking/BookingCustomer.xaml", Run("back"));
             Assert.Contains("== /Booking/BookingRoom.xaml", Run("back"));
             Assert.Contains("== /MainPage.xaml?returnIndex=2", Run("back"));
+        }
+
+        [Fact]
+        public void ALaterDayKeepsEveryMinuteOfTodaysCutoffHourAndASmallRoomTakesItsLargestParty()
+        {
+            Launch();
+            LogIn("A123456789", "ktv1234");
+            Run("tap lstBookingNow 2");
+            Run("select lstDate 2");
+            string minutes = Under(Run("select lstHour " + DateTime.Now.AddMinutes(35).Hour), "lstMinute");
+            Assert.Contains("[0] 00", minutes);
+            Assert.Contains("[11] 55", minutes);
+
+            string screen = Run("select lstType 2");
+            Assert.DoesNotContain("[message]", screen);
+            Assert.Contains("lstCapacity [ListPicker]: 消費人數, selected 3", screen);
         }
 
         [Fact]

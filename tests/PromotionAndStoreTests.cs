@@ -29,7 +29,7 @@ namespace Tests
             Assert.DoesNotContain("平日午場歡唱", vip);
 
             string screen = Run("tap lstVIP 1");
-            Assert.Contains("== /Promotion/PromoPage.xaml?target=http://www.ktv-promo.example/promo/5.html", screen);
+            Assert.Contains("== /Promotion/PromoPage.xaml?target=http%3A%2F%2Fwww.ktv-promo.example%2Fpromo%2F5.html", screen);
             Assert.Contains("<frame src=http://www.ktv-promo.example/promo/5.html />", screen);
             Assert.DoesNotContain("[closed]", Run("back"));
         }

@@ -102,9 +102,8 @@ namespace com.dalterix.V2.Booking
 
                 System.Collections.ObjectModel.ObservableCollection<ItemViewModel_BookingInfo> bookings =
                     new System.Collections.ObjectModel.ObservableCollection<ItemViewModel_BookingInfo>(query);
-                // If no item matches, indexing [0] throws before the null check and the outer
-                // catch shows the generic error.
-                var b = bookings[0];
+                // If no item matches, b is null and the not-found message is shown.
+                var b = bookings.FirstOrDefault();
                 if (b == null)
                 {
                     MessageBox.Show("此預約不存在，無法釘選，請重新預約");
@@ -127,9 +126,9 @@ namespace com.dalterix.V2.Booking
                 string week = Utility.ExtensionMethods.GetBriefWeekName(DateTime.Parse(dt[0]));
                 string defaultTitle = string.Format("DefaultTitle=BookingInfo_{0}", bi.CheckNo);
 
-                // One tile per CheckNo: an existing tile is found by the DefaultTitle marker in
-                // its URI, and no duplicate is created.
-                var em = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains(defaultTitle));
+                // One tile per CheckNo: an existing tile is found by the DefaultTitle marker that
+                // ends its URI, and no duplicate is created.
+                var em = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().EndsWith(defaultTitle));
                 if (em == null)
                 {
                     Microsoft.Phone.Shell.StandardTileData newTile = new StandardTileData

@@ -138,7 +138,10 @@ namespace com.dalterix.V2.Booking
 
                             _OrderModifyServiceCaller.Run(_KeySetArray);
                         }
-                        catch { }
+                        catch
+                        {
+                            MessageBox.Show("抱歉，應用程式發生錯誤，請重試");
+                        }
                     }
                     else
                     {

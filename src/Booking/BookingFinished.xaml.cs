@@ -39,7 +39,7 @@ namespace com.dalterix.V2.Booking
                 string seachTitle = string.Format("DefaultTitle={0}", key);
                 // A key is trusted only if a pinned tile with that marker still exists; otherwise
                 // the page shows the last booking instead.
-                var em = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains(seachTitle));
+                var em = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().EndsWith(seachTitle));
                 if (em != null)
                 {
                     defaultTitle = key;
@@ -50,8 +50,8 @@ namespace com.dalterix.V2.Booking
             { }
             try
             {
-                // Tile data comes from the stored BookingInfo; the normal path leaves _BookingInfo
-                // unset, so pinning from a tile-opened page falls into the catch.
+                // Tile data comes from the stored BookingInfo; the tile path leaves _BookingInfo
+                // unset, and pinning from a tile-opened page does nothing.
                 if (haveData)
                 {
                     BookingInfo bi = new BookingInfo();
@@ -140,6 +140,9 @@ namespace com.dalterix.V2.Booking
             try
             {
                 #region Generate Code
+                // Opened from its tile, the booking is pinned already and no settings copy is
+                // loaded.
+                if (_BookingInfo == null) return;
                 // Values are read from the settings copy loaded in OnNavigatedTo and trimmed
                 // before storing; a time part after the space is required for dt[1].
                 string[] dt = _BookingInfo[_BookingInfoColumn.BookingDateTime].Split(' ');
@@ -158,7 +161,7 @@ namespace com.dalterix.V2.Booking
                 // either page finds the existing tile.
                 string defaultTitle = string.Format("DefaultTitle=BookingInfo_{0}", bi.CheckNo);
 
-                var em = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains(defaultTitle));
+                var em = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().EndsWith(defaultTitle));
                 if (em == null)
                 {
                     Microsoft.Phone.Shell.StandardTileData newTile = new StandardTileData

@@ -118,9 +118,9 @@ namespace com.dalterix.V2.Booking
                         lstCapacity.ItemsSource = _Capacity;
                         if (startNumber == 1)
                         {
-                            // With a minimum of 1, index 4 preselects a party of 5. This throws if
-                            // the maximum is under 5.
-                            lstCapacity.SelectedIndex = 4;
+                            // With a minimum of 1, index 4 preselects a party of 5, or the largest
+                            // party when the maximum is under 5.
+                            lstCapacity.SelectedIndex = Math.Min(4, _Capacity.Count - 1);
                         }
                         else
                         {
@@ -322,15 +322,16 @@ namespace com.dalterix.V2.Booking
 
                 var cbcNowDate = DateTime.Now.Date;
                 // Adding 35 minutes to a midnight date leaves the day difference at 0 for today.
-                // For example, a 13:00 now gives an earliest hour of 13 (13:35).
+                // For example, a 13:00 now gives an earliest hour of 13 (13:35). Hours are counted
+                // from today's midnight, so from 23:21 the earliest hour is 24 and today offers none.
                 if ((cbcNowDate - (Convert.ToDateTime(bookingDate).AddMinutes(35))).Days == 0)
                 {
-                    _hourSchedule = DateTime.Now.AddMinutes(35).Hour;
+                    _hourSchedule = (int)(DateTime.Now.AddMinutes(35) - cbcNowDate).TotalHours;
                     // If now plus 35 minutes lands past :55, there is no 5-minute slot left in
                     // that hour, so the next hour is used. For example, 14:22 + 35 = 14:57, giving
                     // hour 15.
                     if (DateTime.Now.AddMinutes(35).Minute > 55)
-                        _hourSchedule = DateTime.Now.AddHours(1).Hour;
+                        _hourSchedule = (int)(DateTime.Now.AddHours(1) - cbcNowDate).TotalHours;
                 }
 
                 List<ListPickerData> hourListPickerSource = new List<ListPickerData>();
@@ -369,10 +370,11 @@ namespace com.dalterix.V2.Booking
                 // applies.
                 int _minuteSchedule = -1;
                 var hour = (lstHour.SelectedItem as ListPickerData).IDColumn;
-                // Only compares the hour, not the date, so a future day at the same hour is also
-                // cut. The cutoff keeps slots strictly after now plus 35 minutes. For example, at
+                // Compares the date and the hour, so a future day at the same hour keeps all its
+                // slots. The cutoff keeps slots strictly after now plus 35 minutes. For example, at
                 // 14:10 the cutoff is 14:45, leaving 14:50 and 14:55.
-                if (int.Parse(hour) == DateTime.Now.AddMinutes(35).Hour)
+                if (int.Parse(hour) == DateTime.Now.AddMinutes(35).Hour &&
+                    Convert.ToDateTime((lstDate.SelectedItem as ListPickerData).IDColumn) == DateTime.Now.AddMinutes(35).Date)
                 {
                     if (DateTime.Now.AddMinutes(35).Minute > 55)
                         _minuteSchedule = 0;

@@ -59,6 +59,10 @@ namespace com.dalterix.V2.Member
         /// </summary>
         private string _WordAmt = string.Empty;
         /// <summary>
+        /// 送出登入的帳號
+        /// </summary>
+        private string _LoginUser = string.Empty;
+        /// <summary>
         /// 用於查詢歌曲頁面
         /// </summary>
         private string _SongCaller = string.Empty;
@@ -142,6 +146,7 @@ namespace com.dalterix.V2.Member
                     return;
                 }
                 string[] datas = { txtUser.Text.Trim(), txtPassword.Password.Trim() };
+                _LoginUser = datas[0];
 
                 // The caller is created once and reused on later taps, so repeated logins go
                 // through the same service instance and handler.
@@ -176,9 +181,9 @@ namespace com.dalterix.V2.Member
 
                     UserInfo user = new UserInfo();
                     Utility.MemberColumnName memberColumnName = new Utility.MemberColumnName();
-                    // The account name comes from the text box at reply time, not from the
-                    // request, so edits made while waiting change the saved UserID.
-                    user.UserID = txtUser.Text.Trim();
+                    // The account name is the one the request sent, so edits made while waiting
+                    // do not change the saved UserID.
+                    user.UserID = _LoginUser;
                     user.MemberInfo.ID = data[memberColumnName.HolderID];
                     user.Name = data[memberColumnName.MemberName];
                     user.Logined = true;
@@ -224,7 +229,7 @@ namespace com.dalterix.V2.Member
                         // from songCaller, not from _Source.
                         this.NavigationService.Navigate(new Uri(
                         string.Format("{0}?source={1}&singer={2}&song={3}&wordAmt={4}",
-                        _Source, _SongCaller, _Singer, _Song, _WordAmt),
+                        _Source, _SongCaller, Uri.EscapeDataString(_Singer), Uri.EscapeDataString(_Song), _WordAmt),
                         UriKind.Relative));
                     }
                     else if (_Source.Contains("Songs.xaml"))
@@ -266,6 +271,7 @@ namespace com.dalterix.V2.Member
                     return;
                 }
                 string[] datas = { txtUser.Text.Trim(), txtPassword.Password.Trim() };
+                _LoginUser = datas[0];
 
                 if (this._MemberServiceCaller == null)
                     this._MemberServiceCaller = new Utility.WebServiceCaller<Utility.MemberService>(_MemberService);

@@ -91,7 +91,7 @@ namespace com.dalterix.V2.Song
                         {
                             // A return to search results sends source "Mobile" along with the
                             // earlier singer, song and word count so the search can run again.
-                            NavigationService.Navigate(new Uri(string.Format("{0}?source={1}&singer={2}&song={3}&wordAmt={4}", _Source, "Mobile", _Singer, _Song, _WordAmt), UriKind.Relative));
+                            NavigationService.Navigate(new Uri(string.Format("{0}?source={1}&singer={2}&song={3}&wordAmt={4}", _Source, "Mobile", Uri.EscapeDataString(_Singer), Uri.EscapeDataString(_Song), _WordAmt), UriKind.Relative));
                         }
                         else
                         {

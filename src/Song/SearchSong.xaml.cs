@@ -79,7 +79,7 @@ namespace com.dalterix.V2.Song
 
                 // The placeholders are filled out of order: {3} is the source and comes first in
                 // the query.
-                this.NavigationService.Navigate(new Uri(string.Format("/Song/SearchSongResult.xaml?source={3}&singer={0}&song={1}&wordAmt={2}", singerWord, songWord, wordAmt, _Source), UriKind.Relative));
+                this.NavigationService.Navigate(new Uri(string.Format("/Song/SearchSongResult.xaml?source={3}&singer={0}&song={1}&wordAmt={2}", Uri.EscapeDataString(singerWord), Uri.EscapeDataString(songWord), wordAmt, _Source), UriKind.Relative));
             }
             catch
             {

@@ -112,7 +112,7 @@ namespace com.dalterix.V2.Song
                     {
                         NavigationService.Navigate(new Uri(string.Format(
                             @"/Song/MobileOrderLogin.xaml?source={0}&singer={1}&song={2}&wordAmt={3}",
-                            "/Song/SearchSongResult.xaml", _Singer, _Song, _WordAmt), UriKind.Relative));
+                            "/Song/SearchSongResult.xaml", Uri.EscapeDataString(_Singer), Uri.EscapeDataString(_Song), _WordAmt), UriKind.Relative));
 
                         return;
                     }
@@ -121,12 +121,18 @@ namespace com.dalterix.V2.Song
 
                     if (!string.IsNullOrEmpty(_StoreID) && !string.IsNullOrEmpty(_BillNo))
                     {
-                        _Poxy.RoomOrderSongCompleted += (ss, arg) =>
+                        // The handler is the call's user state, so each order answers only its own
+                        // reply and then unhooks.
+                        EventHandler<System.ComponentModel.AsyncCompletedEventArgs> ordered = null;
+                        ordered = (ss, arg) =>
                             {
+                                if (arg.UserState != ordered) return;
+                                _Poxy.RoomOrderSongCompleted -= ordered;
+                                MessageBox.Show(arg.Error == null ? string.Format("曲號：{0}  點播成功", _SongNo) : "點歌失敗!!請洽門市人員");
                             };
+                        _Poxy.RoomOrderSongCompleted += ordered;
 
-                        _Poxy.RoomOrderSongAsync(_StoreID, _BillNo, _SongNo);
-                        MessageBox.Show(string.Format("曲號：{0}  點播成功", _SongNo));
+                        _Poxy.RoomOrderSongAsync(_StoreID, _BillNo, _SongNo, ordered);
                     }
                 }
                 else
@@ -141,18 +147,22 @@ namespace com.dalterix.V2.Song
                         {
                             NavigationService.Navigate(new Uri(string.Format(
                                 "/Member/Login.xaml?source={0}&singer={1}&song={2}&wordAmt={3}&songCaller={4}&returnIndex=0",
-                                "/Song/SearchSongResult.xaml", _Singer, _Song, _WordAmt, _Source), UriKind.Relative));
+                                "/Song/SearchSongResult.xaml", Uri.EscapeDataString(_Singer), Uri.EscapeDataString(_Song), _WordAmt, _Source), UriKind.Relative));
                         }
                         return;
                     }
                     _CustomerID = user.MemberInfo.ID.Trim();
 
-                    _Poxy.InsertMySongBookCompleted += (ss, arg) =>
+                    EventHandler<System.ComponentModel.AsyncCompletedEventArgs> inserted = null;
+                    inserted = (ss, arg) =>
                         {
+                            if (arg.UserState != inserted) return;
+                            _Poxy.InsertMySongBookCompleted -= inserted;
+                            MessageBox.Show(arg.Error == null ? string.Format("曲號：{0}  加入成功！！", _SongNo) : "抱歉，應用程式發生錯誤，請重試");
                             SelectMySong();
                         };
-                    _Poxy.InsertMySongBookAsync(_CustomerID, _SongNo);
-                    MessageBox.Show(string.Format("曲號：{0}  加入成功！！", _SongNo));
+                    _Poxy.InsertMySongBookCompleted += inserted;
+                    _Poxy.InsertMySongBookAsync(_CustomerID, _SongNo, inserted);
                 }
             }
             catch (Exception)

@@ -301,13 +301,18 @@ namespace com.dalterix.V2.Song
                 // made and the user is asked to verify.
                 if (!string.IsNullOrEmpty(storeID) && !string.IsNullOrEmpty(memberID))
                 {
-                    _Poxy.RoomOrderSongCompleted += delegate(object ss, System.ComponentModel.AsyncCompletedEventArgs arg)
+                    // The outcome is shown when the reply comes. The handler is the call's user
+                    // state, so each order answers only its own reply and then unhooks.
+                    EventHandler<System.ComponentModel.AsyncCompletedEventArgs> ordered = null;
+                    ordered = delegate(object ss, System.ComponentModel.AsyncCompletedEventArgs arg)
                     {
+                        if (arg.UserState != ordered) return;
+                        _Poxy.RoomOrderSongCompleted -= ordered;
+                        MessageBox.Show(arg.Error == null ? string.Format("曲號：{0}  點播成功", songID) : "點歌失敗!!請洽門市人員");
                     };
-                    _Poxy.RoomOrderSongAsync(storeID, memberID, songID);
-                    // Success is reported as soon as the async call starts; the completion handler
-                    // is empty, so a failed order is never shown.
-                    return string.Format("曲號：{0}  點播成功", songID);
+                    _Poxy.RoomOrderSongCompleted += ordered;
+                    _Poxy.RoomOrderSongAsync(storeID, memberID, songID, ordered);
+                    return null;
                 }
                 else
                     return "尚未驗証!請輸入驗証碼~~";
@@ -346,13 +351,17 @@ namespace com.dalterix.V2.Song
                         if (user.Logined)
                         {
                             userID = user.MemberInfo.ID.Trim();
-                            _Poxy.InsertMySongBookCompleted += delegate(object ss, System.ComponentModel.AsyncCompletedEventArgs arg)
+                            // The message is shown when the service replies, as for an order.
+                            EventHandler<System.ComponentModel.AsyncCompletedEventArgs> inserted = null;
+                            inserted = delegate(object ss, System.ComponentModel.AsyncCompletedEventArgs arg)
                             {
+                                if (arg.UserState != inserted) return;
+                                _Poxy.InsertMySongBookCompleted -= inserted;
+                                MessageBox.Show(arg.Error == null ? string.Format("曲號：{0}  加入成功！！", songID) : "抱歉，應用程式發生錯誤，請重試");
                             };
-                            _Poxy.InsertMySongBookAsync(userID, songID);
-                            // The message is shown before the service replies; the empty handler
-                            // ignores errors.
-                            returnMessage = string.Format("曲號：{0}  加入成功！！", songID);
+                            _Poxy.InsertMySongBookCompleted += inserted;
+                            _Poxy.InsertMySongBookAsync(userID, songID, inserted);
+                            returnMessage = null;
                         }
                         else
                         {
@@ -366,7 +375,9 @@ namespace com.dalterix.V2.Song
                         returnMessage = OrderInsert(songID);
                         break;
                 }
-                MessageBox.Show(returnMessage);
+                // null: the reply shows the message.
+                if (returnMessage != null)
+                    MessageBox.Show(returnMessage);
             }
             catch
             {
@@ -466,8 +477,8 @@ namespace com.dalterix.V2.Song
         {
             try
             {
-                // user is null on pages opened with source "Order"; the catch then shows the
-                // generic error.
+                // user is null on pages opened with source "Order"; a new one logs out the same.
+                if (user == null) user = new UserInfo();
                 user.Logout();
             }
             catch

@@ -115,6 +115,7 @@ namespace com.dalterix.V2.Utility
                 {
                     StreamReader treader = new StreamReader(response.GetResponseStream());
                     string strResult = treader.ReadToEnd();
+                    response.Close();
 
                     _Service._RequestState.ServiceResult = XDocument.Parse(strResult);
                 }
