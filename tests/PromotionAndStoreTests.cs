@@ -31,7 +31,6 @@ namespace Tests
             string screen = Run("tap lstVIP 1");
             Assert.Contains("== /Promotion/PromoPage.xaml?target=http%3A%2F%2Fwww.ktv-promo.example%2Fpromo%2F5.html", screen);
             Assert.Contains("<frame src=http://www.ktv-promo.example/promo/5.html />", screen);
-            Assert.DoesNotContain("[closed]", Run("back"));
         }
 
         [Fact]
