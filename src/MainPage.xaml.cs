@@ -108,9 +108,9 @@ namespace com.dalterix.V2
         {
             try
             {
-                // Only the ResultLoginKey notification is acted on. Any other property change from
+                // Only the LoginKeyResult notification is acted on. Any other property change from
                 // the service is ignored.
-                if (e.PropertyName == "ResultLoginKey")
+                if (e.PropertyName == "LoginKeyResult")
                 {
                     // An empty result means the code entered in txtKey matched nothing. The text
                     // is echoed back so the user can see what was sent.

@@ -43,7 +43,9 @@ namespace Tests
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
             try
             {
-                Assert.Contains("[message] 抱歉，應用程式發生錯誤，請重試", Launch());
+                string screen = Launch();
+                if (!screen.Contains("[message]")) screen = RunUntil("show", s => s.Contains("[message]"));
+                Assert.Contains("[message] 抱歉，應用程式發生錯誤，請重試", screen);
                 Run("tap lstBillboard 3");
                 Run("type txtSong 小");
                 Assert.Contains("[message] 抱歉，應用程式發生錯誤，請重試", RunUntil("tap imgbtnSearch", s => s.Contains("[message]")));

@@ -68,7 +68,7 @@ namespace com.dalterix.V2.Song
             try
             {
                 // Only the login-key lookup result is handled; other property changes are ignored.
-                if (e.PropertyName == "ResultLoginKey")
+                if (e.PropertyName == "LoginKeyResult")
                 {
                     // An empty list means the entered code matched no key.
                     if (_SongService.LoginKeyResult.Count == 0)

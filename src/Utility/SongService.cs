@@ -121,7 +121,7 @@ namespace com.dalterix.V2.Utility
             set
             {
                 _LoginKeyResult = value;
-                OnPropertyChanged("ResultLoginKey");
+                OnPropertyChanged("LoginKeyResult");
             }
         }
 

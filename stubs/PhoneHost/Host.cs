@@ -232,15 +232,18 @@ namespace PhoneHost
         }
 
         [ServiceContract] interface IWarmUp { [OperationContract] void Nothing(); }
+        [System.Runtime.Serialization.DataContract] class WarmUpRow { }
 
         /// <summary>
         /// Opens and drops one channel of a contract of the host's own, so the WCF client code is ready before the
         /// app's first calls: Mono's client channel lets a second call start while the first is still opening the
         /// channel, and that call fails ("not at created state but at Opening state"); a cold first open makes this
-        /// likely, a warm one all but never.
+        /// likely, a warm one all but never. It also serializes one data contract, so Mono reads the serializers'
+        /// config section once here: two first calls reading it at once can fail ("Item has already been added").
         /// </summary>
         static void WarmUpWcf()
         {
+            new System.Runtime.Serialization.DataContractSerializer(typeof(WarmUpRow)).WriteObject(Stream.Null, new WarmUpRow());
             var factory = new ChannelFactory<IWarmUp>(new BasicHttpBinding(), "http://127.0.0.1:9/");
             var channel = (ICommunicationObject)factory.CreateChannel();
             channel.Open();
