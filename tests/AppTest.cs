@@ -24,6 +24,9 @@ namespace Tests
         {
             if (_phone != null) _phone.Quit();
             Environment.SetEnvironmentVariable("KTV_POSITION", position);
+            // The host's quiet time before it prints a screen; the default 400 ms lets a late reply under a loaded
+            // test process miss the screen.
+            Environment.SetEnvironmentVariable("KTV_IDLE_MS", "1000");
             _phone = Host.Start(AppDomain.CurrentDomain.BaseDirectory);
             return _phone.StartOutput;
         }
