@@ -57,17 +57,16 @@ namespace com.dalterix.V2.Utility
             {
                 // The switch only handles SelectMealPromotionByMobileType. Any other operation
                 // leaves Result unchanged and raises nothing.
-                var P_D = _OP;
-                switch (P_D)
+                switch (_OP)
                 {
                     case "SelectMealPromotionByMobileType":
-                        var Builda = new XDocumentToItemViewModel<MealPromotionColumnName, ItemViewModel_Promo>(new MealPromotionColumnName(), new ItemViewModel_Promo());
-                        var Data = new System.Collections.ObjectModel.ObservableCollection<ItemViewModel_Promo>();
+                        var dataProcess = new XDocumentToItemViewModel<MealPromotionColumnName, ItemViewModel_Promo>(new MealPromotionColumnName(), new ItemViewModel_Promo());
+                        var result = new System.Collections.ObjectModel.ObservableCollection<ItemViewModel_Promo>();
                         // Copied into a new collection so that Result is replaced in one
                         // assignment and raises a single change notification.
-                        foreach (ItemViewModel_Promo D in Builda.Process(_RequestState.ServiceResult))
-                            Data.Add(D);
-                        Result = Data;
+                        foreach (ItemViewModel_Promo item in dataProcess.Process(_RequestState.ServiceResult))
+                            result.Add(item);
+                        Result = result;
                         break;
 
                 }
