@@ -48,23 +48,23 @@ namespace com.dalterix.V2.Booking
         /// <summary>
         /// 將輸入之資料儲存至IsolatedStorage
         /// </summary>
-        /// <param name="key">須儲存至IsolatedStorage之資料</param>
-        public void Stored(BookingInfo key)
+        /// <param name="booking">須儲存至IsolatedStorage之資料</param>
+        public void Stored(BookingInfo booking)
         {
             try
             {
-                string myKey = string.Format(SettingName, key.CheckNo);
+                string myKey = string.Format(SettingName, booking.CheckNo);
                 IsolatedStorageSettings settings = IsolatedStorageSettings.ApplicationSettings;
 
                 if (settings.Contains(myKey))
                 {
                     // Add throws for an existing key, so an existing entry is replaced through the
                     // indexer.
-                    settings[myKey] = key;
+                    settings[myKey] = booking;
                 }
                 else
                 {
-                    settings.Add(myKey, key);
+                    settings.Add(myKey, booking);
                 }
 
                 // 儲存設定。

@@ -28,7 +28,7 @@ namespace com.dalterix.V2.Song
                 {
                     _SongWordCountService = new SongService(new SongServiceMethod.SelectSongWordAmtGroup());
                 }
-                _SongWordCountService.PropertyChanged += new PropertyChangedEventHandler(_SongKindService_PropertyChanged);
+                _SongWordCountService.PropertyChanged += new PropertyChangedEventHandler(_SongWordCountService_PropertyChanged);
             }
             catch
             {
@@ -44,7 +44,7 @@ namespace com.dalterix.V2.Song
             _Source = NavigationContext.QueryString["source"];
         }
 
-        private void _SongKindService_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void _SongWordCountService_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             try
             {

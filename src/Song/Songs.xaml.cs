@@ -295,11 +295,11 @@ namespace com.dalterix.V2.Song
             try
             {
                 string storeID = key.StoreID;
-                string memberID = key.BillNo;
+                string billNo = key.BillNo;
 
                 // Both parts of the stored key must be present; when either is empty, no call is
                 // made and the user is asked to verify.
-                if (!string.IsNullOrEmpty(storeID) && !string.IsNullOrEmpty(memberID))
+                if (!string.IsNullOrEmpty(storeID) && !string.IsNullOrEmpty(billNo))
                 {
                     // The outcome is shown when the reply comes. The handler is the call's user
                     // state, so each order answers only its own reply and then unhooks.
@@ -311,7 +311,7 @@ namespace com.dalterix.V2.Song
                         MessageBox.Show(arg.Error == null ? string.Format("曲號：{0}  點播成功", songID) : "點歌失敗!!請洽門市人員");
                     };
                     _Poxy.RoomOrderSongCompleted += ordered;
-                    _Poxy.RoomOrderSongAsync(storeID, memberID, songID, ordered);
+                    _Poxy.RoomOrderSongAsync(storeID, billNo, songID, ordered);
                     return null;
                 }
                 else
