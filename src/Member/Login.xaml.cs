@@ -22,7 +22,7 @@ namespace com.dalterix.V2.Member
         /// </summary>
         private Utility.WebServiceCaller<Utility.MemberService> _MemberServiceCaller;
         /// <summary>
-        /// Built once in the constructor and shared by every login attempt; the caller at 122 is
+        /// Built once in the constructor and shared by every login attempt; the caller is
         /// created lazily around this same instance, so its PropertyChanged handler is wired
         /// exactly once.
         /// </summary>

@@ -118,7 +118,7 @@ namespace com.dalterix.V2.Store
 
                 // The pivot header and the map caption show the same store name, and both controls
                 // also share the distance text.
-                grdStoreName.Header = this.tblStoreName.Text = _StoreName; ;
+                grdStoreName.Header = this.tblStoreName.Text = _StoreName;
                 this.txtStoreWay.Text = this.tblStoreDistance.Text = _Distance;
 
             }
@@ -138,8 +138,8 @@ namespace com.dalterix.V2.Store
             string url = string.Format("http://www.ktv-images.example/Mobile/Storage/Images/room/img_room/{0}", ((sender as WebBrowser).Tag).ToString());
             // The page is rendered at a fixed 320x230 size to match the WebBrowser size in the
             // item template.
-            string HTMLHeader = string.Format("<html><head><meta name=\"Viewport\" content=\"user-scalable=no\"content=\"width=160\" id=\"Viewport\"/></head><body leftmargin=\"0\" topmargin=\"0\" marginwidth=\"0\" marginheight=\"0\"><IMG SRC={0} style=\"height:230px;width:320px;border-width:0px;cursor:hand;\"></body></html>", url);
-            (sender as WebBrowser).NavigateToString(HTMLHeader);
+            string html = string.Format("<html><head><meta name=\"Viewport\" content=\"user-scalable=no\"content=\"width=160\" id=\"Viewport\"/></head><body leftmargin=\"0\" topmargin=\"0\" marginwidth=\"0\" marginheight=\"0\"><IMG SRC={0} style=\"height:230px;width:320px;border-width:0px;cursor:hand;\"></body></html>", url);
+            (sender as WebBrowser).NavigateToString(html);
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace com.dalterix.V2.Store
             location.Latitude = latitude;
             location.Longitude = longitude;
 
-            ((MapBase)this.map1).SetView(location, zoomLevel);
+            this.map1.SetView(location, zoomLevel);
             this.binMapLocator.Location = location;
 
             if (showLocator == true)
